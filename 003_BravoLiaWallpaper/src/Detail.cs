@@ -35,11 +35,11 @@ namespace BravoLia.Wallpaper
             this.InitializeComponent();
             try
             {
-                // The split is at the last backslash, so "C:\Pics\a.jpg" gives folder "C:\Pics"
-                // and file "a.jpg". A name with no backslash makes LastIndexOf return -1,
+                // The split is at the last directory separator, so "C:\Pics\a.jpg" gives folder
+                // "C:\Pics" and file "a.jpg". A name with no separator makes LastIndexOf return -1,
                 // Substring throws, and the catch below handles it.
-                this.linkPath.Text = filename.Substring(0, filename.LastIndexOf('\\'));
-                this.linkFile.Text = filename.Substring(filename.LastIndexOf('\\') + 1);
+                this.linkPath.Text = filename.Substring(0, filename.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
+                this.linkFile.Text = filename.Substring(filename.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
                 this.picture_Preview.Load(filename);
                 // Pixels are divided by 1000*1000 and bytes by 1024*1024. A 1920x1080 image shows
                 // 2.07 million pixels, and a 2,097,152-byte file shows 2.00MB.
@@ -90,7 +90,7 @@ namespace BravoLia.Wallpaper
                 PrinovoWallpaperSelectionFileSelection item = new PrinovoWallpaperSelectionFileSelection();
                 item.Include = false;
                 item.IsFile = true;
-                item.Value = this.linkPath.Text + @"\" + this.linkFile.Text;
+                item.Value = this.linkPath.Text + System.IO.Path.DirectorySeparatorChar + this.linkFile.Text;
                 this.Selection.Add(item);
                 this.DialogResult = DialogResult.OK;
                 this.Close();
@@ -291,7 +291,7 @@ namespace BravoLia.Wallpaper
             {
                 // The path is opened through the shell, so the image opens in its associated
                 // program. Failures are only logged.
-                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(this.linkPath.Text + @"\" + this.linkFile.Text) { UseShellExecute = true, CreateNoWindow = true });
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(this.linkPath.Text + System.IO.Path.DirectorySeparatorChar + this.linkFile.Text) { UseShellExecute = true, CreateNoWindow = true });
             }
             catch (Exception exception)
             {

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Configuration.Install;
 using System.IO;
+using BravoLia.Wallpaper.Common;
 
 namespace BravoLia.Wallpaper
 {
@@ -23,12 +24,12 @@ namespace BravoLia.Wallpaper
 			get{
 				string path = System.Windows.Forms.Application.LocalUserAppDataPath;	
 				// LocalUserAppDataPath ends in three segments below the per-user data root, so
-				// stepping back three backslashes leaves that root. If the path has fewer
-				// backslashes, index goes negative and Substring throws.
-				int index = path.LastIndexOf('\\');
-				index = path.LastIndexOf('\\',index - 1);
-				index = path.LastIndexOf('\\',index - 1);
-				path = path.Substring(0,index) + @"\bravoLia\PrinovoWallpaper";
+				// stepping back three directory separators leaves that root. If the path has fewer
+				// separators, index goes negative and Substring throws.
+				int index = path.LastIndexOf(Path.DirectorySeparatorChar);
+				index = path.LastIndexOf(Path.DirectorySeparatorChar,index - 1);
+				index = path.LastIndexOf(Path.DirectorySeparatorChar,index - 1);
+				path = Path.Combine(path.Substring(0,index), "bravoLia", "PrinovoWallpaper");
 				return path;
 			}
 		}

@@ -80,6 +80,7 @@ namespace BravoLia.Wallpaper
         private System.ComponentModel.IContainer components;
 
         private ContextMenuStrip contextMenuStripFake1;
+        private System.IO.FileSystemWatcher CommandWatcher;
         private IntPtr hPowerSrc;
         private IntPtr hBattCapacity;
         private IntPtr hMonitorOn;
@@ -206,6 +207,13 @@ namespace BravoLia.Wallpaper
             // User logging off or shutting down - FLUSH STATE
             SystemEvents.SessionEnding +=new SessionEndingEventHandler(SystemEvents_SessionEnding);
 
+            // The uninstaller leaves its commands in CommandFolder for this instance to find.
+            System.IO.Directory.CreateDirectory(WallpaperInstallerClass.CommandFolder);
+            CommandWatcher = new System.IO.FileSystemWatcher(WallpaperInstallerClass.CommandFolder, WallpaperInstallerClass.CommandExtension);
+            CommandWatcher.SynchronizingObject = this;
+            CommandWatcher.Created += new System.IO.FileSystemEventHandler(OnCommand);
+            CommandWatcher.EnableRaisingEvents = true;
+
             // Change wallpaper now if required
             if (Settings.ActiveScheduler && Settings.ChangeInterval < 0)
             {
@@ -219,6 +227,18 @@ namespace BravoLia.Wallpaper
 
         void NotifyIcon_MouseClick(object sender, MouseEventArgs e)
         {
+        }
+
+        /// <summary>
+        /// KillCommand closes the program as Exit does.
+        /// </summary>
+        void OnCommand(object sender, System.IO.FileSystemEventArgs e)
+        {
+            if (e.Name == WallpaperInstallerClass.KillCommand.TrimStart('\\'))
+            {
+                System.IO.File.Delete(e.FullPath);
+                this.Close();
+            }
         }
 
         #endregion
@@ -593,7 +613,7 @@ namespace BravoLia.Wallpaper
             Checker cvc = new Checker();
             // The version check runs once, while the menu is built. A result means a newer version
             // exists.
-            CheckerOutput? output = cvc.IsUpToDate();
+            CheckerOutput? output = Program.NoCheck ? null : cvc.IsUpToDate();
             if (output.HasValue)
             {
                 CheckerOutput coi = output.Value;
