@@ -40,11 +40,13 @@ int SendNotifyMessage(void *hWnd, unsigned int Msg, void *wParam, void *lParam)
 	return 1;
 }
 
-/* HRESULT DwmIsCompositionEnabled(BOOL *pfEnabled): composition is never on here. */
+/*
+ * HRESULT DwmIsCompositionEnabled(BOOL *pfEnabled): composition is never on here. The program also
+ * declares it with PreserveSig=false, which Mono calls with no argument and reads the result as the
+ * answer; so pfEnabled keeps the false the caller gave it, and 0 is both S_OK and "not enabled".
+ */
 int DwmIsCompositionEnabled(int *pfEnabled)
 {
-	if (pfEnabled)
-		*pfEnabled = 0;
 	return 0;
 }
 

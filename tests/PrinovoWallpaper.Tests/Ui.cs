@@ -75,6 +75,16 @@ namespace BravoLia.Wallpaper.Tests
             When(f => f.GetType().Name.Contains("MessageBox"), f => Find<Button>(f, b => b.Text.Replace("&", "") == button).PerformClick());
         }
 
+        /// <summary>Answers the next folder dialog with this folder and OK.</summary>
+        public static void PickFolder(string folder)
+        {
+            When(f => f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm", f =>
+            {
+                ((FolderBrowserDialog)Field(f, "owner")).SelectedPath = folder;
+                f.DialogResult = DialogResult.OK;
+            });
+        }
+
         public static T Control<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true)[0];
