@@ -175,6 +175,7 @@ namespace BravoLia.Wallpaper
             this.buttonFinish.Text = "&Finish";
             this.buttonFinish.UseVisualStyleBackColor = true;
             this.buttonFinish.Click += new EventHandler(this.buttonFinish_Click);
+            base.AcceptButton = this.buttonFinish;
             base.AutoScaleDimensions = new SizeF(6f, 13f);
             base.AutoScaleMode = AutoScaleMode.Font;
             base.ClientSize = new Size(434, 305);
