@@ -366,6 +366,29 @@ namespace BravoLia.Wallpaper.Tests
             string inbox = File.ReadAllText(p.Inbox);
             Assert.Contains("From: user@example.org", inbox);
             Assert.Contains("More layouts, please.", inbox);
+
+            // An unreachable service is told to the user, and the form stays open with the text.
+            string url = Properties.Settings.Default.CalteRio_email_bravolia_Email;
+            Properties.Settings.Default["CalteRio_email_bravolia_Email"] = "http://127.0.0.1:1/email.asmx";
+            try
+            {
+                bool told = false;
+                Ui.When<FeedbackForm>(f =>
+                {
+                    Ui.Control<TextBox>(f, "textBoxFeedback").Text = "Lost?";
+                    Ui.When(m => m.GetType().Name.Contains("MessageBox"), m => { told = true; m.Close(); });
+                    Ui.Control<Button>(f, "buttonSend").PerformClick();
+                    Assert.True(told);
+                    Assert.True(f.Visible);
+                    Ui.Control<Button>(f, "buttonCancel").PerformClick();
+                });
+                Ui.Click(p.Wi, "Menu_Feedback");
+                Assert.DoesNotContain("Lost?", File.ReadAllText(p.Inbox));
+            }
+            finally
+            {
+                Properties.Settings.Default["CalteRio_email_bravolia_Email"] = url;
+            }
         }
 
         [Fact]
