@@ -57,6 +57,11 @@ namespace BravoLia.Common.VersionManagement
                         XmlTextReader reader = new XmlTextReader(stream);
                         reader.XmlResolver = null;
                         XPathDocument xDoc = new XPathDocument(reader);
+                        // The document is read whole, so the connection is released before the
+                        // comparison, which may throw.
+                        reader.Close();
+                        stream.Close();
+                        client.Dispose();
                         string newVersion = GetStringFromXPath(xDoc, settings.xPathVersion);
 
                         if (CompareVersion(actualVersion, newVersion) < 0)      // New Version !
@@ -70,8 +75,6 @@ namespace BravoLia.Common.VersionManagement
                             // Is-up-to-date !
                             throw new Exception("Prinovo.VersionManagement: No new version available");
                         }
-
-                        stream.Close();
                     }
                     else
                         throw new Exception("Prinovo.VersionManagement: No need to check this time");

@@ -341,16 +341,17 @@ namespace BravoLia.Wallpaper
         {
             base.WndProc(ref msg);
             // 0x31e is WM_DWMCOMPOSITIONCHANGED, which is sent when desktop composition is turned
-            // on or off.
+            // on or off. Turned back on, the glass band is extended again as at load; turned off,
+            // the form is repainted without the black band.
             if (msg.Msg == 0x31e)
             {
                 if (DwmIsCompositionEnabled())
                 {
-                    MessageBox.Show("Composition activée");
+                    this.Detail_Load(this, EventArgs.Empty);
                 }
                 else
                 {
-                    MessageBox.Show("Composition non activée");
+                    base.Invalidate();
                 }
             }
         }

@@ -56,7 +56,7 @@ namespace BravoLia.Wallpaper
             //initializing file counter
             labelInfo.Text = String.Format("According your selection list, Prinovo found about {0} images", OptionsParameters.WallpaperInstance.SelectorWorker.FileList.File.Length);
             // Selects the entry whose value equals the saved interval; if none matches, nothing is
-            // selected and the later UpdateUI call dereferences a null item.
+            // selected and the saved interval stays as it is.
             foreach (PrinovoDictionaryDictionaryElement iv in comboIntervall.Items)
             {
                 if (Convert.ToInt64(iv.RealValue) == WallpaperInstance.Settings.ChangeInterval)
@@ -102,10 +102,9 @@ namespace BravoLia.Wallpaper
             comboIntervall.Enabled = (checkActivateScheduler.Checked && checkActivate.Checked);
             checkRandomize.Enabled = (checkActivate.Checked);
             labelShowWizardWarning.Visible = checkBoxShowWizardOnStart.Checked;
-            // The warning shows only for an interval of 1 to 4; 0 and 5 or more hide it. This
-            // casts the selected item, so it must not run while the combo has no selection, or the
-            // cast yields null and the dereference throws.
-            labelSlowDownWarning.Visible = Convert.ToInt64((comboIntervall.SelectedItem as PrinovoDictionaryDictionaryElement).RealValue) < 5 && Convert.ToInt64((comboIntervall.SelectedItem as PrinovoDictionaryDictionaryElement).RealValue) > 0;
+            // The warning shows only for an interval of 1 to 4; 0 and 5 or more hide it, and so
+            // does a combo with no selection.
+            labelSlowDownWarning.Visible = comboIntervall.SelectedItem != null && Convert.ToInt64((comboIntervall.SelectedItem as PrinovoDictionaryDictionaryElement).RealValue) < 5 && Convert.ToInt64((comboIntervall.SelectedItem as PrinovoDictionaryDictionaryElement).RealValue) > 0;
         }
 
         private void ListView_AddSelection(PrinovoWallpaperSelectionFileSelection selection)
@@ -213,8 +212,11 @@ namespace BravoLia.Wallpaper
         private void buttonOK_Click(object sender, EventArgs e)
         {
             WallpaperInstance.Settings.ActivePrinovoWallpaper = checkActivate.Checked;
-            // Throws if no interval is selected, since the cast gives null.
-            WallpaperInstance.Settings.ChangeInterval = Convert.ToInt64((comboIntervall.SelectedItem as PrinovoDictionaryDictionaryElement).RealValue);
+            // With no interval selected the saved one is kept.
+            if (comboIntervall.SelectedItem != null)
+            {
+                WallpaperInstance.Settings.ChangeInterval = Convert.ToInt64((comboIntervall.SelectedItem as PrinovoDictionaryDictionaryElement).RealValue);
+            }
             WallpaperInstance.Settings.ActiveScheduler = checkActivateScheduler.Checked;
             WallpaperInstance.Settings.Randomize = checkRandomize.Checked;
             WallpaperInstance.Settings.ShowWizard = checkBoxShowWizardOnStart.Checked;
@@ -270,6 +272,7 @@ namespace BravoLia.Wallpaper
                 OptionsParameters.WallpaperInstance.SelectorWorker.SelectionFile = OptionsParameters.WallpaperInstance.SelectorWorker.SelectionFile.Copy();
                 RefreshSelection();
             }
+            ibd.Dispose();
         }
 
         private void Options_HelpRequested(object sender, HelpEventArgs hlpevent)
@@ -284,9 +287,12 @@ namespace BravoLia.Wallpaper
 
         private void buttonBrowseCourtesyBackground_Click(object sender, EventArgs e)
         {
-            // Assigns the picker result directly, so backing out of the picker leaves whatever
-            // text value Selector returns for that case.
-            textBoxCourtesyBackground.Text = ImageLoader.Selector(this);
+            // Backing out of the picker (a null result) leaves the path as it was.
+            String file = ImageLoader.Selector(this);
+            if (file != null)
+            {
+                textBoxCourtesyBackground.Text = file;
+            }
         }
 
         private void tabGeneral_Click(object sender, EventArgs e)

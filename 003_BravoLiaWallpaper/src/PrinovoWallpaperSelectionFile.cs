@@ -17,8 +17,9 @@ namespace BravoLia.Wallpaper
 
         /// <summary>
         /// Adding an entry first removes older entries it supersedes, then appends it. A directory
-        /// entry drops every entry whose value starts with its path, nested files included. A file
-        /// entry drops only exact matches. The comparison ignores case.
+        /// entry drops the same folder and every entry below it, nested files included, but not a
+        /// sibling whose name only starts the same way. A file entry drops only exact matches. The
+        /// comparison ignores case.
         /// </summary>
         public void Add(PrinovoWallpaperSelectionFileSelection new_item)
         {
@@ -73,9 +74,11 @@ namespace BravoLia.Wallpaper
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(PrinovoWallpaperSelectionFile));
-                FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read);
-                PrinovoWallpaperSelectionFile selectionFile = (PrinovoWallpaperSelectionFile) serializer.Deserialize(fs);
-                fs.Close();
+                PrinovoWallpaperSelectionFile selectionFile;
+                using (FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read))
+                {
+                    selectionFile = (PrinovoWallpaperSelectionFile) serializer.Deserialize(fs);
+                }
                 // A file with no Selection elements deserializes to a null array. It is replaced
                 // by an empty array to keep the non-null rule.
                 if (selectionFile.Selection == null)
@@ -136,8 +139,9 @@ namespace BravoLia.Wallpaper
             for (i = 0; i < this.Selection.Length; i++)
             {
                 // The match ignores case and uses the current culture, because the culture
-                // argument is null.
-                if (!this.Selection[i].Value.StartsWith(value, true, null))
+                // argument is null. Below the folder means after a separator, so "C:\a" leaves
+                // "C:\ab" alone.
+                if (string.Compare(this.Selection[i].Value, value, true) != 0 && !this.Selection[i].Value.StartsWith(value.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, true, null))
                 {
                     this.Selection[index] = this.Selection[i];
                     index++;
@@ -162,11 +166,11 @@ namespace BravoLia.Wallpaper
         public void Save(string filename)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(PrinovoWallpaperSelectionFile));
-            FileStream fs = new FileStream(filename, FileMode.Create);
-            serializer.Serialize(fs, this);
-            fs.Flush();
-            fs.Close();
-            fs.Dispose();
+            using (FileStream fs = new FileStream(filename, FileMode.Create))
+            {
+                serializer.Serialize(fs, this);
+                fs.Flush();
+            }
         }
 
         [XmlElement("Selection")]

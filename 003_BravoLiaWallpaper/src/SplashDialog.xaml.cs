@@ -38,6 +38,8 @@ namespace BravoLia.Wallpaper
                 this.timer = new DispatcherTimer();
                 this.timer.Interval = TimeSpan.FromSeconds(4);
                 this.timer.Tick += (s, e) => this.Close();
+                // Closing, by the timer or by the user, stops the timer, so it never ticks again.
+                this.Closed += (s, e) => this.timer.Stop();
                 this.timer.Start();
             }
             else

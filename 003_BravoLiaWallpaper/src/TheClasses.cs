@@ -251,13 +251,14 @@ namespace BravoLia.Wallpaper
                     key.SetValue(@"TileWallpaper", "1");
                     break;
             }
+            key.Close();
 
             // SPIF_UPDATEINIFILE persists the change to the user profile.
             inta = WallpaperHelper.SystemParametersInfo(WallpaperHelper.SPI_SETDESKWALLPAPER, 0, filename, WallpaperHelper.SPIF_UPDATEINIFILE);
 
             // SendNotifyMessage returns without waiting for the broadcast receivers, so a hung
             // window cannot block the wallpaper change.
-            SendNotifyMessage((IntPtr)HWND_BROADCAST, WM_SETTINGCHANGE, (UIntPtr)0x20, (IntPtr)0);
+            SendNotifyMessage((IntPtr)HWND_BROADCAST, WM_SETTINGCHANGE, (UIntPtr)SPI_SETDESKWALLPAPER, (IntPtr)0);
 
             return inta;
         }
@@ -314,7 +315,12 @@ namespace BravoLia.Wallpaper
         /// </summary>
         public static int SetImageWallpaper(System.Drawing.Image image, WallpaperStyle Style)
         {
-            string oldwallpaper = (string)Registry.CurrentUser.OpenSubKey("Control Panel").OpenSubKey("Desktop").GetValue("Wallpaper");
+            string oldwallpaper;
+            using (RegistryKey controlPanel = Registry.CurrentUser.OpenSubKey("Control Panel"))
+            using (RegistryKey desktop = controlPanel.OpenSubKey("Desktop"))
+            {
+                oldwallpaper = (string)desktop.GetValue("Wallpaper");
+            }
 
             string newwallpaper = System.Windows.Forms.Application.LocalUserAppDataPath + @"\" + PRINOVOWALLPAPERFILENAME;
 
@@ -517,6 +523,13 @@ namespace BravoLia.Wallpaper
                     this.GenerateFileList();
 
                     GC.Collect();
+
+                    // A stop during the scan, or with no wait at all (FileListRefresh 0 or less),
+                    // ends the thread here.
+                    if (this.stopping)
+                    {
+                        throw new BreakException();
+                    }
                 }
             }
             catch (BreakException be)
@@ -553,7 +566,7 @@ namespace BravoLia.Wallpaper
                     SelectionFile_copy = this.SelectionFile.Copy();
                 }
 
-                foreach (PrinovoWallpaperSelectionFileSelection selection_directory in this.SelectionFile.Selection)
+                foreach (PrinovoWallpaperSelectionFileSelection selection_directory in SelectionFile_copy.Selection)
                 {
                     try
                     {
@@ -579,13 +592,18 @@ namespace BravoLia.Wallpaper
                             }
                         }
                     }
+                    catch (BreakException be)
+                    {
+                        // A stop ends the whole scan, so no partial list is committed.
+                        throw be;
+                    }
                     catch (Exception ex)
                     {
                         WallpaperException.DebugWrite(ex, "EXCEPTION in 'ADD DIRECTORIES' part");
                     }
                 }
 
-                foreach (PrinovoWallpaperSelectionFileSelection selection_file in this.SelectionFile.Selection)
+                foreach (PrinovoWallpaperSelectionFileSelection selection_file in SelectionFile_copy.Selection)
                 {
                     try
                     {
@@ -603,6 +621,10 @@ namespace BravoLia.Wallpaper
                         {
                             throw new BreakException();
                         }
+                    }
+                    catch (BreakException be)
+                    {
+                        throw be;
                     }
                     catch (Exception ex)
                     {
@@ -688,6 +710,11 @@ namespace BravoLia.Wallpaper
                         this.AddDirectory(ref NewFileList, ref SelectionFile_copy, subdir);
                     }
                 }
+            }
+            catch (BreakException be)
+            {
+                // A stop inside a subfolder ends the scan of this folder too.
+                throw be;
             }
             catch (Exception ex)
             {

@@ -253,10 +253,11 @@ namespace BravoLia.Wallpaper
         {
             try
             {
-                Image image = Image.FromFile(filename);
-
-                return image.GetThumbnailImage(
-                Menu_CurrentWallpaper.Height, Menu_CurrentWallpaper.Width, null, IntPtr.Zero);
+                using (Image image = Image.FromFile(filename))
+                {
+                    return image.GetThumbnailImage(
+                    Menu_CurrentWallpaper.Width, Menu_CurrentWallpaper.Height, null, IntPtr.Zero);
+                }
             }
             catch (Exception e)
             {
@@ -305,15 +306,19 @@ namespace BravoLia.Wallpaper
                 {
                     // A null file from an empty list throws here and is handled like an unreadable
                     // image.
-                    Image image = Image.FromFile(file);
-                    if (
-                        image.Width >= Settings.MinimumWidthHeight &&
-                        image.Height >= Settings.MinimumWidthHeight
-                        )
+                    using (Image image = Image.FromFile(file))
                     {
-                        // Leaves the loop with file still set, so the picture is shown.
-                        break; // break and show the image!
+                        if (
+                            image.Width >= Settings.MinimumWidthHeight &&
+                            image.Height >= Settings.MinimumWidthHeight
+                            )
+                        {
+                            // Leaves the loop with file still set, so the picture is shown.
+                            break; // break and show the image!
+                        }
                     }
+                    // Too small: not shown, even when it is the last try.
+                    file = null;
                 }
                 catch (Exception e)
                 {
@@ -322,7 +327,8 @@ namespace BravoLia.Wallpaper
                 }
             }
 
-            // Null after the loop means the last attempt threw; nothing is shown then.
+            // Null after the loop means the last attempt threw or was too small; nothing is shown
+            // then.
             if (file != null)
             {
                 ShowWallpaper(verbose, file);
@@ -494,8 +500,12 @@ namespace BravoLia.Wallpaper
 
         private void OnMenu_CurrentWallpaperInformation(Object o, System.EventArgs e)
         {
-            // Index 0 of Last100 is the picture most recently shown.
-            ShowMoreInformation(Last100.Wallpaper[0].Value);
+            // Index 0 of Last100 is the picture most recently shown; with no history there is
+            // nothing to show.
+            if (Last100.Wallpaper != null && Last100.Wallpaper.Length > 0)
+            {
+                ShowMoreInformation(Last100.Wallpaper[0].Value);
+            }
         }
 
         private void OnMenu_Random(Object o, System.EventArgs e)
@@ -1000,8 +1010,13 @@ namespace BravoLia.Wallpaper
                 && Last100.Wallpaper != null 
                 && Last100.Wallpaper[0] != null)
             {
+                Image thumbnail = Menu_CurrentWallpaper.Image;
                 Menu_CurrentWallpaper.Image = this.GetTumbnailImageFromFile(
                     Last100.Wallpaper[0].Value);
+                if (thumbnail != null)
+                {
+                    thumbnail.Dispose();
+                }
             }
 
             ContextMenuDisabled.ResumeLayout();

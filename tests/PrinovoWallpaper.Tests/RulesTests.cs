@@ -42,11 +42,12 @@ namespace BravoLia.Wallpaper.Tests
             Assert.Equal(new[] { "/pics/sub/b.jpg", "/other", "/PICS/A.JPG" }, selection.Selection.Select(s => s.Value));
             Assert.False(selection.Selection[2].Include);
 
+            selection.Add(Row("/pics2", true, false));
             selection.Add(Row("/pics", true, false));
-            Assert.Equal(new[] { "/other", "/pics" }, selection.Selection.Select(s => s.Value));
+            Assert.Equal(new[] { "/other", "/pics2", "/pics" }, selection.Selection.Select(s => s.Value));
 
             selection.Remove("/other");
-            Assert.Equal(new[] { "/pics" }, selection.Selection.Select(s => s.Value));
+            Assert.Equal(new[] { "/pics2", "/pics" }, selection.Selection.Select(s => s.Value));
         }
 
         [Fact]
@@ -78,6 +79,39 @@ namespace BravoLia.Wallpaper.Tests
             finally
             {
                 worker.Stop();
+            }
+        }
+
+        [Fact]
+        public void StopEndsTheIndexingKeepingTheLastWholeList()
+        {
+            SelectorWorker worker = new SelectorWorker();
+            worker.SelectionFile = new WizardOutput().Selection;
+            worker.SelectionFile.Add(Row(p.Pictures, true, false));
+            worker.FileList = PrinovoWallpaperFileList.Load(Path.Combine(p.Root, "none.xml"));
+            worker.FileList.File = new[] { new PrinovoWallpaperFileListFile { Value = "old.jpg" } };
+            worker.FileListRefresh = 1;
+            worker.Start();
+            worker.RunNow();
+            worker.Stop();
+            Assert.True(Ui.WaitFor(() => worker.Stopped, 10), "stopped during the scan");
+            Assert.Equal(new[] { "old.jpg" }, worker.FileList.File.Select(f => f.Value));
+
+            // With no wait between scans.
+            worker = new SelectorWorker();
+            worker.SelectionFile = new WizardOutput().Selection;
+            worker.FileList = PrinovoWallpaperFileList.Load(Path.Combine(p.Root, "none.xml"));
+            worker.FileListRefresh = 0;
+            worker.Start();
+            worker.Stop();
+            try
+            {
+                Assert.True(Ui.WaitFor(() => worker.Stopped, 10), "stopped with FileListRefresh 0");
+            }
+            finally
+            {
+                if (!worker.Stopped)
+                    worker.TheThread.Abort();
             }
         }
 

@@ -100,6 +100,8 @@ namespace BravoLia.Wallpaper.Tests
         {
             string shown = ChangeNowAndWait();
             Assert.Contains(shown, Valid);
+            ToolStripMenuItem current = (ToolStripMenuItem)Ui.Field(p.Wi, "Menu_CurrentWallpaper");
+            Assert.Equal(current.Size, current.Image.Size);
             using (Bitmap desktop = new Bitmap(p.DesktopFile))
             {
                 Assert.Equal(Screen.PrimaryScreen.Bounds.Size, desktop.Size);
@@ -224,6 +226,18 @@ namespace BravoLia.Wallpaper.Tests
         [Fact]
         public void CurrentWallpaperShowsTheDetailsAndExcludesTheFile()
         {
+            // With no history yet there is nothing to show.
+            Last100 history = p.Wi.Last100;
+            p.Wi.Last100 = new Last100();
+            try
+            {
+                Ui.Click(p.Wi, "Menu_CurrentWallpaper");
+            }
+            finally
+            {
+                p.Wi.Last100 = history;
+            }
+
             string file = Path.Combine(p.Pictures, "a.jpg");
             Ui.Run(() => p.Wi.ShowWallpaper(false, file));
             Ui.When<Detail>(d =>
@@ -284,7 +298,23 @@ namespace BravoLia.Wallpaper.Tests
             Ui.Click(p.Wi, "Menu_Options");
             Assert.Equal(!randomize, WallpaperInstance.Settings.Randomize);
             Assert.Equal(1L, WallpaperInstance.Settings.ChangeInterval);
-            WallpaperInstance.Settings.ChangeInterval = 0;
+
+            // A saved interval that the list does not hold: none selected, and OK keeps it.
+            WallpaperInstance.Settings.ChangeInterval = 7;
+            Ui.When(f => f.Name == "Options", o =>
+            {
+                Assert.Null(Ui.Control<ComboBox>(o, "comboIntervall").SelectedItem);
+                Ui.Control<Button>(o, "buttonOK").PerformClick();
+            });
+            try
+            {
+                Ui.Click(p.Wi, "Menu_Options");
+                Assert.Equal(7L, WallpaperInstance.Settings.ChangeInterval);
+            }
+            finally
+            {
+                WallpaperInstance.Settings.ChangeInterval = 0;
+            }
         }
 
         [Fact]

@@ -70,20 +70,23 @@ namespace BravoLia.Wallpaper.Changers
 					rImageArea.Y-=12;
 					rImageArea.Width+=24;
 					rImageArea.Height+=24;
-					g.FillRectangle(new SolidBrush(Color.Black), rImageArea);
+					g.FillRectangle(Brushes.Black, rImageArea);
 					g.DrawRectangle(System.Drawing.Pens.White, rImageArea);
-					SizeF dimensioni = g.MeasureString(WATERMARK, new System.Drawing.Font("Arial Narrow", 8f));
+					System.Drawing.Font font = new System.Drawing.Font("Arial Narrow", 8f);
+					SizeF dimensioni = g.MeasureString(WATERMARK, font);
 					// The watermark is centred on the frame's top edge, starting one pixel above
 					// it.
-					g.DrawString(WATERMARK, new System.Drawing.Font("Arial Narrow", 8f), new SolidBrush(Color.White), new Point(rImageArea.X + 1 + (rImageArea.Width - (int) dimensioni.Width)/2, rImageArea.Y - 1));
+					g.DrawString(WATERMARK, font, Brushes.White, new Point(rImageArea.X + 1 + (rImageArea.Width - (int) dimensioni.Width)/2, rImageArea.Y - 1));
+					font.Dispose();
 
 					g.Dispose();
 				}
 				else
 					if (data.BackgroundPicture!=null && data.BackgroundPicture!="")
 					{
-						Bitmap bgb  = ImageLoader.Load(data.BackgroundPicture);
-						bgb = FixedSize(bgb, screenwidth, screenheigth, ChangersCommon<CenterChangerData>.RESIZEMETHOD.RT_FIT_FILL, true);
+						Bitmap loaded  = ImageLoader.Load(data.BackgroundPicture);
+						Bitmap bgb = FixedSize(loaded, screenwidth, screenheigth, ChangersCommon<CenterChangerData>.RESIZEMETHOD.RT_FIT_FILL, true);
+						loaded.Dispose();
 						Graphics g = Graphics.FromImage(bgb);
 						g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 						Rectangle rImageArea = new Rectangle((screenwidth - PictureArea.Width) / 2, (screenheigth - PictureArea.Height) / 2, PictureArea.Width, PictureArea.Height);
@@ -92,10 +95,12 @@ namespace BravoLia.Wallpaper.Changers
 						rImageArea.Width+=24;
 						rImageArea.Height+=24;
 
-						g.FillRectangle(new SolidBrush(Color.White), rImageArea);
+						g.FillRectangle(Brushes.White, rImageArea);
 						g.DrawRectangle(System.Drawing.Pens.Black, rImageArea);
-						SizeF dimensioni = g.MeasureString(WATERMARK, new System.Drawing.Font("Arial Narrow", 8f));
-						g.DrawString(WATERMARK, new System.Drawing.Font("Arial Narrow", 8f), new SolidBrush(Color.Black), new Point(rImageArea.X + 1 + (rImageArea.Width - (int) dimensioni.Width)/2, rImageArea.Y - 1));
+						System.Drawing.Font font = new System.Drawing.Font("Arial Narrow", 8f);
+						SizeF dimensioni = g.MeasureString(WATERMARK, font);
+						g.DrawString(WATERMARK, font, Brushes.Black, new Point(rImageArea.X + 1 + (rImageArea.Width - (int) dimensioni.Width)/2, rImageArea.Y - 1));
+						font.Dispose();
 						g.Dispose();
 						retb=bgb;
 					}
@@ -111,6 +116,8 @@ namespace BravoLia.Wallpaper.Changers
 				Graphics gOrig = Graphics.FromImage(retb);
 				gOrig.DrawImage(PictureArea, new Point((screenwidth - PictureArea.Width) / 2, (screenheigth - PictureArea.Height) / 2));
 				gOrig.Dispose();
+				PictureArea.Dispose();
+				orb.Dispose();
 
 				return retb;
 			}

@@ -208,7 +208,10 @@ namespace BravoLia.Wallpaper.Changers
 		private void UpdateUI()
 		{
 			// The preview is drawn at one fifth of the primary screen, as the full screen layout does.
+			Image preview = pictureBoxPreview.Image;
 			pictureBoxPreview.Image=cc.GetPreviewBitmap(Screen.PrimaryScreen.Bounds.Width/5, Screen.PrimaryScreen.Bounds.Height/5, Last100);
+			if (preview != null)
+				preview.Dispose();
 		}
 
 		private void buttonBrowseBackgroundPicture_Click(object sender, System.EventArgs e)

@@ -195,7 +195,10 @@ namespace BravoLia.Wallpaper.Changers
 		{
 			// The preview is drawn at one fifth of the primary screen, e.g. 1920x1080 gives
 			// 384x216, and the picture box zooms it to fit.
+			Image preview = pictureBoxPreview.Image;
 			pictureBoxPreview.Image=fcs.GetPreviewBitmap(Screen.PrimaryScreen.Bounds.Width/5, Screen.PrimaryScreen.Bounds.Height/5, Last100);
+			if (preview != null)
+				preview.Dispose();
 		}
 
 		private void radioButtonFullPicture_CheckedChanged(object sender, System.EventArgs e)

@@ -92,14 +92,16 @@ namespace BravoLia.Wallpaper.Changers
 					// the list.
 					while (xpos>=0)
 					{
-						Bitmap pic = ImageLoader.Load(filelist.Wallpaper[i].Value);
+						Bitmap loaded = ImageLoader.Load(filelist.Wallpaper[i].Value);
 						// Height leaves a margin of PictureMargin above and below; the gap between
 						// pictures is twice that.
-						pic = FixedSizeHeight(pic, rArea.Size.Height - 2 * PictureMargin, true);
+						Bitmap pic = FixedSizeHeight(loaded, rArea.Size.Height - 2 * PictureMargin, true);
+						loaded.Dispose();
 
 						gFgLayer.DrawImage(pic, new Point(xpos-pic.Width,ypos-pic.Height));
 
 						xpos-=pic.Width+2*PictureMargin;
+						pic.Dispose();
 
 						i++;
 					}
@@ -113,12 +115,14 @@ namespace BravoLia.Wallpaper.Changers
 
 					while (ypos>=0)
 					{
-						Bitmap pic = ImageLoader.Load(filelist.Wallpaper[i].Value);
-						pic = FixedSizeWidth(pic,rArea.Size.Width - 2 * PictureMargin, true);
+						Bitmap loaded = ImageLoader.Load(filelist.Wallpaper[i].Value);
+						Bitmap pic = FixedSizeWidth(loaded,rArea.Size.Width - 2 * PictureMargin, true);
+						loaded.Dispose();
 
 						gFgLayer.DrawImage(pic, new Point(xpos-pic.Width,ypos-pic.Height));
 
 						ypos-=pic.Height+2*PictureMargin;
+						pic.Dispose();
 
 						i++;
 					}
@@ -132,6 +136,7 @@ namespace BravoLia.Wallpaper.Changers
 				// drawn.
 				g.DrawImage(FgLayer, rArea.Location);
 				g.Dispose();
+				FgLayer.Dispose();
 
 				return orb;
 			}

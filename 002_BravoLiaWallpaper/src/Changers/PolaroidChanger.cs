@@ -38,8 +38,9 @@ namespace BravoLia.Wallpaper.Changers
 				int SquareSize = Math.Min(screenwidth, screenheigth) * data.Size /100;
 				Rectangle r = new Rectangle(0,0, SquareSize, SquareSize * 112/100);
 
-				Bitmap background  = ImageLoader.Load(data.Background);
-				background = FixedSize(background, screenwidth, screenheigth, ChangersCommon<PolaroidChangerData>.RESIZEMETHOD.RT_SCRATCH, true);
+				Bitmap loaded  = ImageLoader.Load(data.Background);
+				Bitmap background = FixedSize(loaded, screenwidth, screenheigth, ChangersCommon<PolaroidChangerData>.RESIZEMETHOD.RT_SCRATCH, true);
+				loaded.Dispose();
 
 				int NumberOfPictures = 10;
 				int BorderSize = 4;
@@ -54,14 +55,18 @@ namespace BravoLia.Wallpaper.Changers
 						
 					gBkgPicture.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 					gBkgPicture.FillRectangle(Brushes.White,r);
-					gBkgPicture.DrawRectangle(new Pen(Brushes.LightGray,3),r );
+					Pen border = new Pen(Brushes.LightGray,3);
+					gBkgPicture.DrawRectangle(border,r );
+					border.Dispose();
 
 					// Prints are drawn from the tenth file down to the first, so the most recent
 					// lands on top; the list must hold at least ten entries.
-					Bitmap PicturePicture = ImageLoader.Load(filelist.Wallpaper[NumberOfPictures-i-1].Value);
-					PicturePicture = GetSquareBitmap(PicturePicture, SquareSize-2*PicSize, true);
+					Bitmap LoadedPicture = ImageLoader.Load(filelist.Wallpaper[NumberOfPictures-i-1].Value);
+					Bitmap PicturePicture = GetSquareBitmap(LoadedPicture, SquareSize-2*PicSize, true);
+					LoadedPicture.Dispose();
 
 					gBkgPicture.DrawImage(PicturePicture, PicSize,PicSize);
+					PicturePicture.Dispose();
 
 
 					string DescriptionText;
@@ -107,7 +112,10 @@ namespace BravoLia.Wallpaper.Changers
 					strFormat.Alignment = StringAlignment.Center;
 					// The caption fills the area below the square photo, whose height is the print
 					// width.
-					gBkgPicture.DrawString(DescriptionText, new System.Drawing.Font("Times New Roman", FontSize, FontStyle.Italic) , new SolidBrush(Color.Blue), new RectangleF(new PointF(0,BkgPicture.Width), new SizeF(BkgPicture.Width, BkgPicture.Height-BkgPicture.Width)),strFormat);
+					System.Drawing.Font font = new System.Drawing.Font("Times New Roman", FontSize, FontStyle.Italic);
+					gBkgPicture.DrawString(DescriptionText, font , Brushes.Blue, new RectangleF(new PointF(0,BkgPicture.Width), new SizeF(BkgPicture.Width, BkgPicture.Height-BkgPicture.Width)),strFormat);
+					font.Dispose();
+					strFormat.Dispose();
 
 					gBkgPicture.Dispose();
 				
@@ -122,11 +130,16 @@ namespace BravoLia.Wallpaper.Changers
 					xpos -= (int)(SquareSize * 0.9) * (NumberOfPictures -i-1);
 
 					// Prints alternate between +10 and -10 degrees.
-					g.DrawImage(RotateImage(BkgPicture, 10f * (float) Math.Pow(-1,i)), xpos,ypos);
+					Bitmap RotatedPicture = RotateImage(BkgPicture, 10f * (float) Math.Pow(-1,i));
+					g.DrawImage(RotatedPicture, xpos,ypos);
 					g.Dispose();
+					RotatedPicture.Dispose();
+					BkgPicture.Dispose();
 				}
 
-				return (FixedSize(background, screenwidth/3, screenheigth/3, ChangersCommon<PolaroidChangerData>.RESIZEMETHOD.RT_SCRATCH, false));
+				Bitmap preview = FixedSize(background, screenwidth/3, screenheigth/3, ChangersCommon<PolaroidChangerData>.RESIZEMETHOD.RT_SCRATCH, false);
+				background.Dispose();
+				return (preview);
 			}
 			catch (Exception ex)
 			{
@@ -174,11 +187,13 @@ namespace BravoLia.Wallpaper.Changers
 		public DialogResult ShowSettingsDialog(Last100 filelist)
 		{
 			SaveState();
-			PolaroidChangerSettings icss = new PolaroidChangerSettings(this, filelist);
-			icss.ShowDialog();
-			if (icss.DialogResult != DialogResult.OK)
-				LoadState();
-			return icss.DialogResult;
+			using (PolaroidChangerSettings icss = new PolaroidChangerSettings(this, filelist))
+			{
+				icss.ShowDialog();
+				if (icss.DialogResult != DialogResult.OK)
+					LoadState();
+				return icss.DialogResult;
+			}
 		}
 	}
 }
