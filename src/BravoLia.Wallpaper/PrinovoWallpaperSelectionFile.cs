@@ -27,13 +27,12 @@ namespace BravoLia.Wallpaper
             // state with the old entries dropped but the new entry not yet added.
             using (DdMonitor.Lock(this))
             {
-                bool isFile = new_item.IsFile;
-                if (!isFile)
+                if (!new_item.IsFile)
                 {
                     this.RemoveSubEquals(new_item.Value);
                     this.AddInternal(new_item);
                 }
-                else if (isFile)
+                else
                 {
                     this.RemoveEquals(new_item.Value);
                     this.AddInternal(new_item);
@@ -70,7 +69,7 @@ namespace BravoLia.Wallpaper
 
         public static PrinovoWallpaperSelectionFile Load(string filename)
         {
-            PrinovoWallpaperSelectionFile file3;
+            PrinovoWallpaperSelectionFile defaultFile;
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(PrinovoWallpaperSelectionFile));
@@ -90,21 +89,20 @@ namespace BravoLia.Wallpaper
             catch (FileNotFoundException exception)
             {
                 WallpaperException.DebugWrite(exception);
-                PrinovoWallpaperSelectionFile file2 = new PrinovoWallpaperSelectionFile();
-                file2.Selection = new PrinovoWallpaperSelectionFileSelection[1];
-                file2.Selection[0] = new PrinovoWallpaperSelectionFileSelection();
-                file2.Selection[0].Include = true;
-                file2.Selection[0].IsFile = false;
-                file2.Selection[0].Value = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
-                file3 = file2;
+                defaultFile = new PrinovoWallpaperSelectionFile();
+                defaultFile.Selection = new PrinovoWallpaperSelectionFileSelection[1];
+                defaultFile.Selection[0] = new PrinovoWallpaperSelectionFileSelection();
+                defaultFile.Selection[0].Include = true;
+                defaultFile.Selection[0].IsFile = false;
+                defaultFile.Selection[0].Value = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                WallpaperException.DebugWrite(exception2, " Selection-Part2 unexpected error");
-                file3 = new PrinovoWallpaperSelectionFile();
-                file3.Selection = new PrinovoWallpaperSelectionFileSelection[0];
+                WallpaperException.DebugWrite(exception, " Selection-Part2 unexpected error");
+                defaultFile = new PrinovoWallpaperSelectionFile();
+                defaultFile.Selection = new PrinovoWallpaperSelectionFileSelection[0];
             }
-            return file3;
+            return defaultFile;
         }
 
         private void RemoveEquals(string value)
