@@ -220,7 +220,7 @@ namespace BravoLia.Wallpaper
             WallpaperInstance.Settings.ActiveScheduler = checkActivateScheduler.Checked;
             WallpaperInstance.Settings.Randomize = checkRandomize.Checked;
             WallpaperInstance.Settings.ShowWizard = checkBoxShowWizardOnStart.Checked;
-            WallpaperInstance.Settings.ShowUpdatingFileListBaloon = checkBoxShowUpdatingFileListBaloon.Checked = checkBoxShowUpdatingFileListBaloon.Checked;
+            WallpaperInstance.Settings.ShowUpdatingFileListBaloon = checkBoxShowUpdatingFileListBaloon.Checked;
             WallpaperInstance.Settings.CourtesyBackground = textBoxCourtesyBackground.Text;
             // If neither radio button is checked, the stored double-click behavior stays as it
             // was.
