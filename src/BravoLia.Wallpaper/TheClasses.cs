@@ -90,7 +90,7 @@ namespace BravoLia.Wallpaper
         public void Start()
         {
             this.TheThread = new Thread(this.Run);
-            this.TheThread.Name = "SelectorWorker";
+            this.TheThread.Name = "ChangerWorker";
             this.TheThread.Start();
         }
 
@@ -227,7 +227,7 @@ namespace BravoLia.Wallpaper
         {
             WallpaperException.DebugWrite("Changing Wallpaper using systemparameterinfot (for XP and Vista), file: " + filename);
 
-            Int32 inta = 0;
+            Int32 result = 0;
 
             // Windows XP for WideScreen
 
@@ -254,13 +254,13 @@ namespace BravoLia.Wallpaper
             key.Close();
 
             // SPIF_UPDATEINIFILE persists the change to the user profile.
-            inta = WallpaperHelper.SystemParametersInfo(WallpaperHelper.SPI_SETDESKWALLPAPER, 0, filename, WallpaperHelper.SPIF_UPDATEINIFILE);
+            result = WallpaperHelper.SystemParametersInfo(WallpaperHelper.SPI_SETDESKWALLPAPER, 0, filename, WallpaperHelper.SPIF_UPDATEINIFILE);
 
             // SendNotifyMessage returns without waiting for the broadcast receivers, so a hung
             // window cannot block the wallpaper change.
             SendNotifyMessage((IntPtr)HWND_BROADCAST, WM_SETTINGCHANGE, (UIntPtr)SPI_SETDESKWALLPAPER, (IntPtr)0);
 
-            return inta;
+            return result;
         }
 
         private class ChangeWallpaperWithIActiveDesktop_data

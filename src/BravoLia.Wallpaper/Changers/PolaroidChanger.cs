@@ -44,8 +44,8 @@ namespace BravoLia.Wallpaper.Changers
 
 				int NumberOfPictures = 10;
 				int BorderSize = 4;
-				// PicSize is the white border, 4% of SquareSize, e.g. 77 pixels for 1944.
-				int PicSize =  SquareSize * BorderSize/100;
+				// BorderPixels is the white border, 4% of SquareSize, e.g. 77 pixels for 1944.
+				int BorderPixels =  SquareSize * BorderSize/100;
 
 				//loops
 				for (int i=0; i<NumberOfPictures; i++)
@@ -62,10 +62,10 @@ namespace BravoLia.Wallpaper.Changers
 					// Prints are drawn from the tenth file down to the first, so the most recent
 					// lands on top; the list must hold at least ten entries.
 					Bitmap LoadedPicture = ImageLoader.Load(filelist.Wallpaper[NumberOfPictures-i-1].Value);
-					Bitmap PicturePicture = GetSquareBitmap(LoadedPicture, SquareSize-2*PicSize, true);
+					Bitmap PicturePicture = GetSquareBitmap(LoadedPicture, SquareSize-2*BorderPixels, true);
 					LoadedPicture.Dispose();
 
-					gBkgPicture.DrawImage(PicturePicture, PicSize,PicSize);
+					gBkgPicture.DrawImage(PicturePicture, BorderPixels,BorderPixels);
 					PicturePicture.Dispose();
 
 
